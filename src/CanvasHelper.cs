@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Canvas))]
+public class CanvasHelper : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DisableMe : MonoBehaviour {
+    public void DisableAuto()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,30 @@
+using MelraTo.ThirdPersonSystem;
+using MelraTo.ThirdPersonSystem.Jump;
+using UnityEngine;
+
+public class MoveDown : MonoBehaviour
+{
+    public float speedMove = 10f;
+    private bool stopMove;
+
+    private void Update()
+    {
+        if (stopMove)
+            return;
+
+        transform.Translate(Vector3.down * speedMove * Time.deltaTime);
+        if (transform.position.y <= 0f)
+        {
+            transform.position = new Vector3(transform.position.x, 0f, transform.position.z);
+            MoveDown hero = Modules.myHeroNow.GetComponent<MoveDown>();
+            if (hero != null)
+            {
+                AnimatorManager characterAnimator = Modules.myHeroNow.GetComponent<AnimatorManager>();
+                characterAnimator.SetAnimatorState("Air.Hard Landing");
+            }
+
+            Modules.SetGameOver(true);
+            stopMove = true;
+        }
+    }
+}
