@@ -1,8 +1,6 @@
 using MelraTo.ThirdPersonSystem;
-using MelraTo.ThirdPersonSystem.Jump;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class Modules : MonoBehaviour

@@ -1,5 +1,4 @@
 using MelraTo.ThirdPersonSystem;
-using MelraTo.ThirdPersonSystem.Jump;
 using UnityEngine;
 
 public class MoveDown : MonoBehaviour

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace MelraTo.ThirdPersonSystem
+{
+    public class HealthManager : MonoBehaviour
+    {
+        public float MaximumHealth = 100;
+    }
+}

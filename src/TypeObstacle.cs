@@ -1,0 +1,6 @@
+public enum TypeObstacle
+{
+    move,
+    rotate,
+    scale
+}
