@@ -29,6 +29,7 @@ namespace UnityEngine
         static readonly HashSet<object> started = new HashSet<object>(ReferenceEqualityComparer.Instance);
         static readonly List<(MonoBehaviour target, string method, double due, float repeat)> invokes = new List<(MonoBehaviour, string, double, float)>();
         static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
+        static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static IEnumerable<GameObject> Live => objects.Where(g => !g.dying);
@@ -251,7 +252,7 @@ namespace UnityEngine
             return v;
         }
 
-        // For tests: forget every object, call, save read and static field of the scripts.
+        // For tests: forget every object, call and save read; the scripts' static fields get their first values again.
         public static void Reset(Assembly scripts, int seed)
         {
             loaded = false;
@@ -267,13 +268,14 @@ namespace UnityEngine
             Layers.Clear();
             PlayerPrefs.data = null;
             Random.rng = new System.Random(seed);
-            foreach (Type t in scripts.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+            var none = new Dictionary<object, object>();
+            foreach (FieldInfo f in scripts.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsInitOnly && !f.IsLiteral))
             {
-                FieldInfo[] fields = t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                foreach (FieldInfo f in fields.Where(f => !f.IsInitOnly && !f.IsLiteral))
-                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                if (!fields.Any(f => f.IsInitOnly))
-                    t.TypeInitializer?.Invoke(null, null);
+                if (!firstValues.ContainsKey(f))
+                    firstValues[f] = Map(f.GetValue(null), none);
+                f.SetValue(null, Map(firstValues[f], none));
             }
         }
     }

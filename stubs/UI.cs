@@ -10,6 +10,7 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public float fillAmount = 1;
+        float fill = 1;
+        public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0, 1); }
     }
 }
