@@ -499,6 +499,7 @@ public class GameManager : MonoBehaviour
     // Quit window
     public void ButYesQuitClick()
     {
+        Application.Quit(); // Quit the game
     }
 
     // Quit window
