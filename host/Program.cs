@@ -58,7 +58,7 @@ public static class Program
                 default: Console.WriteLine("unknown command: " + w[0]); return true;
             }
         }
-        catch (Exception e) when (e is not OutOfMemoryException)
+        catch (Exception e)
         {
             Console.WriteLine("cannot: " + e.Message);
             return true;
@@ -72,7 +72,7 @@ public static class Program
     static GameObject Hero() => Modules.myHeroNow ? Modules.myHeroNow : throw new InvalidOperationException("no hero");
 
     // A name or a path, where a number picks a child by index: ListLevel/2
-    static GameObject Find(string path)
+    public static GameObject Find(string path)
     {
         string[] parts = path.Split('/');
         GameObject go = GameObject.Find(parts[0]) ?? GameObject.Find(parts[0] + "(Clone)")
@@ -112,7 +112,7 @@ public static class Program
         GameManager gm = Modules.gameManager;
         Console.WriteLine($"time {Time.time:0.00}  coins {Modules.playerCoin}  level {Modules.levelSelected}/{Modules.levelUnlocked}"
             + $"  hero {Modules.idHeroSelect} [{string.Join(";", Modules.listHeroUnlock)}]  lockControll {Modules.lockControll}  gameOver {Modules.gameOver}");
-        Console.WriteLine("boxes: " + string.Join(" ", Object.FindObjectsOfType<DisableMe>().Select(b => b.gameObject.name).Where(n => n.StartsWith("Box"))));
+        Console.WriteLine("screen: " + string.Join(" ", GameObject.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name)));
         Console.WriteLine("texts: " + string.Join("  ", Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + "=" + t.text)));
         Console.WriteLine($"loading {gm.boxLoading.GetComponent<BoxLoadLevel>().myProcess.fillAmount:0.00}");
         Console.WriteLine($"camera {gm.containCamera.transform.position} {gm.containCamera.GetComponent<Animator>().currentState}");

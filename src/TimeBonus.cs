@@ -43,7 +43,7 @@ public class TimeBonus : MonoBehaviour
         int day = Mathf.FloorToInt((float)timeRemaining / (1f * 3600f * 24f));
         int hour = Mathf.FloorToInt((float)timeRemaining % (1f * 3600f * 24f) / (1f * 3600f));
         int minutes = Mathf.FloorToInt(((float)timeRemaining % (1f * 3600f * 24f) % (1f * 3600f)) / (1f * 60f));
-        int second = Mathf.RoundToInt((float)timeRemaining % (1f * 3600f * 24f) % (1f * 3600f) % (1f * 60f));
+        int second = Mathf.FloorToInt((float)timeRemaining % (1f * 3600f * 24f) % (1f * 3600f) % (1f * 60f));
 
         string txtHour = hour.ToString();
         if (txtHour.Length == 1)

@@ -35,7 +35,7 @@ namespace UnityEngine
                         Mathf.SmoothDamp(current.y, target.y, ref currentVelocity.y, smoothTime),
                         Mathf.SmoothDamp(current.z, target.z, ref currentVelocity.z, smoothTime));
 
-        internal static string F(float v) => Math.Round(v, 2).ToString(CultureInfo.InvariantCulture);
+        internal static string F(float v) => (Math.Round(v, 2) + 0.0).ToString(CultureInfo.InvariantCulture);
         public override string ToString() => $"({F(x)}, {F(y)}, {F(z)})";
     }
 
