@@ -520,6 +520,11 @@ public class GameManager : MonoBehaviour
         audioSounds.Play(); // Play sound jump
         Modules.myHeroNow.transform.parent = null; // Remove the hero from the parent - this was only useful when hanging on a platform
         Modules.pointBeforeHero = new Vector3(Modules.myHeroNow.transform.position.x, Modules.myHeroNow.transform.position.y + 1f, Modules.myHeroNow.transform.position.z);
+        if (firstStep)
+        {
+            firstStep = false;
+            guideFirstTime.SetActive(false); // Hide the guide after the first jump
+        }
     }
 
     public void PlayAudioJumpArrow()

@@ -95,7 +95,8 @@ public class StartTests : Play
         Assert.Contains("music: AudioPlay", shown);
         Assert.Contains("loading 1.00", shown);
         Assert.DoesNotContain(" BoxLoading ", shown);
-        Assert.True(Find("GuideFirstTime").activeSelf);
+        Assert.Matches(@"screen:.* GuideFirstTime", shown);
+        Assert.DoesNotMatch(@"screen:.* GuideFirstTime", Do("swipe 0 200", "show"));
     }
 
     [Fact]
