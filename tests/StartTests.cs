@@ -10,6 +10,14 @@ public class StartTests : Play
     static string SavedClock(DateTime t) =>
         $"GetKeyYear={t.Year}\nGetKeyMonth={t.Month}\nGetKeyDay={t.Day}\nGetKeyHour={t.Hour}\nGetKeyMinute={t.Minute}\nGetKeySecond={t.Second}\nFirstTime=0\n";
 
+    // The clock is saved in whole seconds, and a week less under 0.03 s is a float of 7 days: a tick
+    // right after a save reads 6 days when the save is away from a second's start
+    static void AwayFromASecondsStart()
+    {
+        while (DateTime.Now.Millisecond is < 100 or > 800)
+            System.Threading.Thread.Sleep(5);
+    }
+
     [Fact]
     public void HomeScreenLoadsTheSaveAndStartsTheMenu()
     {
@@ -32,6 +40,7 @@ public class StartTests : Play
     public void FirstLaunchArmsTheGuideAndStartsTheBonusClock()
     {
         Start();
+        AwayFromASecondsStart();
         Do("wait 0.1");
 
         Assert.True(Modules.showGuide);
@@ -44,6 +53,7 @@ public class StartTests : Play
     public void WeeklyBonusPaysOnceTheClockIsOverSevenDaysOld()
     {
         Start(SavedClock(DateTime.Now.AddDays(-7).AddMinutes(-1)) + "PlayerCoin=5");
+        AwayFromASecondsStart();
         Assert.Contains("♪ AudioReward: Bonus", Do("wait 0.1"));
 
         Assert.Equal(30005, Modules.playerCoin);
@@ -71,6 +81,7 @@ public class StartTests : Play
     public void ABonusClockSetInTheFutureStartsAgainWithoutPaying()
     {
         Start(SavedClock(DateTime.Now.AddDays(3)));
+        AwayFromASecondsStart();
         Do("wait 1.1");
 
         Assert.Equal(0, Modules.playerCoin);
