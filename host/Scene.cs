@@ -30,7 +30,7 @@ public static class Scene
     static Renderer Look(GameObject go)
     {
         var renderer = go.AddComponent<Renderer>();
-        renderer.material = new Material { name = go.name };
+        renderer.material = Mat(go.name);
         return renderer;
     }
 

@@ -10,13 +10,16 @@ public class StartTests : Play
     static string SavedClock(DateTime t) =>
         $"GetKeyYear={t.Year}\nGetKeyMonth={t.Month}\nGetKeyDay={t.Day}\nGetKeyHour={t.Hour}\nGetKeyMinute={t.Minute}\nGetKeySecond={t.Second}\nFirstTime=0\n";
 
-    // The clock is saved in whole seconds, and a week less under 0.03 s is a float of 7 days: a tick
-    // right after a save reads 6 days when the save is away from a second's start
-    static void AwayFromASecondsStart()
+    // Waits until the real clock's milliseconds are between from and to
+    static void ClockAtMilliseconds(int from, int to)
     {
-        while (DateTime.Now.Millisecond is < 100 or > 800)
+        for (int ms = DateTime.Now.Millisecond; ms < from || ms > to; ms = DateTime.Now.Millisecond)
             System.Threading.Thread.Sleep(5);
     }
+
+    // The clock is saved in whole seconds, and a week less under 0.03 s is a float of 7 days: a tick
+    // right after a save reads 6 days when the save is away from a second's start
+    static void AwayFromASecondsStart() => ClockAtMilliseconds(100, 800);
 
     [Fact]
     public void HomeScreenLoadsTheSaveAndStartsTheMenu()
@@ -67,8 +70,7 @@ public class StartTests : Play
     [Fact]
     public void BonusCountdownReadsDaysAndZeroPaddedTime()
     {
-        while (DateTime.Now.Millisecond is < 100 or > 300) // so the seconds left end in .5 or more
-            System.Threading.Thread.Sleep(5);
+        ClockAtMilliseconds(100, 300); // so the seconds left end in .5 or more
         DateTime now = DateTime.Now;
         Start(SavedClock(now.AddTicks(-now.Ticks % TimeSpan.TicksPerSecond).AddSeconds(-93661)));
         Do("wait 0.1");
