@@ -211,7 +211,7 @@ public class GameManager : MonoBehaviour
                         while (true)
                         { // Selection of random floors to be used to form the building.
                             tempIndex = Random.Range(0, listFloors[indexStyle].floors.Count);
-                            if (tempIndex != oldIndexFloor)
+                            if (tempIndex != oldIndexFloor || listFloors[indexStyle].floors.Count == 1) // A style of one floor repeats it
                             {
                                 break;
                             }

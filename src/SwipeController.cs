@@ -149,22 +149,34 @@ public class SwipeController : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W))
         {
-            Modules.inputManager.Move = new Vector2(0, 1);
-            Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            if (Modules.inputManager != null && !Modules.lockControll)
+            {
+                Modules.inputManager.Move = new Vector2(0, 1);
+                Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            }
         }
         else if (Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.S))
         {
-            Modules.inputManager.Move = new Vector2(0, -1);
+            if (Modules.inputManager != null && !Modules.lockControll)
+            {
+                Modules.inputManager.Move = new Vector2(0, -1);
+            }
         }
         else if (Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A))
         {
-            Modules.inputManager.Move = new Vector2(-1, 0);
-            Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            if (Modules.inputManager != null && !Modules.lockControll)
+            {
+                Modules.inputManager.Move = new Vector2(-1, 0);
+                Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            }
         }
         else if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.D))
         {
-            Modules.inputManager.Move = new Vector2(1, 0);
-            Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            if (Modules.inputManager != null && !Modules.lockControll)
+            {
+                Modules.inputManager.Move = new Vector2(1, 0);
+                Modules.inputManager.jumpButton.SetButtonState(true, false, true);
+            }
         }
         else if (Input.GetKeyDown(KeyCode.Space))
         {

@@ -39,6 +39,9 @@ public class LibraryTests : Play
         Assert.Equal(0.25f, image.fillAmount);
         GlobalEvents.ExecuteEvent("OnHealthChanged", bar, 10f);
         Assert.Equal(0.25f, image.fillAmount);
+        new GameObject("Events").AddComponent<GlobalEvents>(); // wakes after the bar in the same load
+        GlobalEvents.ExecuteEvent("OnHealthChanged", player, 100f);
+        Assert.Equal(0.5f, image.fillAmount);
     }
 
     [Fact]

@@ -129,6 +129,17 @@ public class StartTests : Play
     }
 
     [Fact]
+    public void AStyleOfOneFloorRepeatsItUpTheTower()
+    {
+        Start("LevelUnlocked=3");
+        Find("GameManager").GetComponent<GameManager>().listFloors[0].floors.RemoveRange(1, 2); // the styles share one list
+
+        Assert.True(System.Threading.Tasks.Task.Run(() => StartLevel(3)).Wait(TimeSpan.FromSeconds(30)), "the tower never finished");
+        Assert.Equal(new[] { "FirstFloor(Clone)", "Floor1(Clone)", "Floor1(Clone)", "Floor1(Clone)", "Roof(Clone)" },
+            Find("ContainFloor").transform.Cast<Transform>().Select(t => t.gameObject.name));
+    }
+
+    [Fact]
     public void CoinsLevelsAndHeroesLastAcrossRuns()
     {
         Start("PlayerCoin=1000\nFirstTime=0");

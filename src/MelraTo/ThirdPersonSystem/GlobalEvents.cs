@@ -7,7 +7,7 @@ namespace MelraTo.ThirdPersonSystem
     {
         public static List<GameEvent> gameEvents = new List<GameEvent>();
 
-        private void Awake()
+        private void OnDestroy()
         {
             gameEvents = new List<GameEvent>();
         }
