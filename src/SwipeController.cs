@@ -12,7 +12,7 @@ public class SwipeController : MonoBehaviour
     private bool usePress;
     public float minSwipeDistY = 50f;
     public float minSwipeDistX = 50f;
-    private Vector2 KTCScenes = new Vector2(480, 800);
+    private Vector2 designResolution = new Vector2(480, 800);
 
     public void InputButtonDown()
     {
@@ -26,7 +26,7 @@ public class SwipeController : MonoBehaviour
             if (Time.time - oldTimeTap <= 0.25f)
             {
                 print("double tap");
-                if (Modules.inputManager != null & !Modules.lockControll)
+                if (Modules.inputManager != null && !Modules.lockControll)
                 {
                     Modules.inputManager.Move = new Vector2(0, 0);
                 }
@@ -61,14 +61,14 @@ public class SwipeController : MonoBehaviour
 
         if (valueX > valueY)
         {
-            if (valueX > minSwipeDistX * Screen.width / KTCScenes.x)
+            if (valueX > minSwipeDistX * Screen.width / designResolution.x)
             {
                 float valueIndexX = Input.mousePosition.x - startPos.x;
                 if (valueIndexX > 0)
                 {
                     print("swipe right");
                     // Move Character to right
-                    if (Modules.inputManager != null & !Modules.lockControll)
+                    if (Modules.inputManager != null && !Modules.lockControll)
                     {
                         Modules.inputManager.Move = new Vector2(1, 0);
                         Modules.inputManager.jumpButton.SetButtonState(true, false, true);
@@ -78,7 +78,7 @@ public class SwipeController : MonoBehaviour
                 {
                     print("swipe left");
                     // Move Character to left
-                    if (Modules.inputManager != null & !Modules.lockControll)
+                    if (Modules.inputManager != null && !Modules.lockControll)
                     {
                         Modules.inputManager.Move = new Vector2(-1, 0);
                         Modules.inputManager.jumpButton.SetButtonState(true, false, true);
@@ -93,14 +93,14 @@ public class SwipeController : MonoBehaviour
         }
         else if (valueX < valueY)
         {
-            if (valueY > minSwipeDistY * Screen.height / KTCScenes.y)
+            if (valueY > minSwipeDistY * Screen.height / designResolution.y)
             {
                 float valueIndexY = Input.mousePosition.y - startPos.y;
                 if (valueIndexY > 0)
                 {
                     print("swipe up");
                     // Move Character to forward
-                    if (Modules.inputManager != null & !Modules.lockControll)
+                    if (Modules.inputManager != null && !Modules.lockControll)
                     {
                         Modules.inputManager.Move = new Vector2(0, 1);
                         Modules.inputManager.jumpButton.SetButtonState(true, false, true);
@@ -110,7 +110,7 @@ public class SwipeController : MonoBehaviour
                 {
                     print("swipe down");
                     // Move Character back
-                    if (Modules.inputManager != null & !Modules.lockControll)
+                    if (Modules.inputManager != null && !Modules.lockControll)
                     {
                         Modules.inputManager.Move = new Vector2(0, -1);
                     }
@@ -135,7 +135,7 @@ public class SwipeController : MonoBehaviour
             usePress = false;
         }
 
-        if (usePress & !Modules.lockControll)
+        if (usePress && !Modules.lockControll)
         {
             print("press mouse" + pressDown);
         }
@@ -180,7 +180,7 @@ public class SwipeController : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.Space))
         {
-            if (usePress & !Modules.lockControll)
+            if (usePress && !Modules.lockControll)
             {
                 print("press mouse" + pressDown);
             }
