@@ -28,18 +28,15 @@ public class CollRoof : MonoBehaviour {
                 yValue = 1;
             }
 
-            float different = Mathf.Abs(myChest.transform.position.x - Modules.myHeroNow.transform.position.x);
+            float distanceX = Mathf.Abs(myChest.transform.position.x - Modules.myHeroNow.transform.position.x);
 
-            float max = Mathf.Abs(myChest.transform.position.z - Modules.myHeroNow.transform.position.z);
+            float distanceZ = Mathf.Abs(myChest.transform.position.z - Modules.myHeroNow.transform.position.z);
 
-            Vector2 newVector = new Vector2(xValue, max / different * yValue);
+            Vector2 newVector = new Vector2(xValue, distanceZ / distanceX * yValue);
 
-            float tempMax = different;
-            if (max > tempMax)
+            if (distanceZ > distanceX)
             {
-                tempMax = max;
-
-                newVector = new Vector2(different / max * xValue, yValue);
+                newVector = new Vector2(distanceX / distanceZ * xValue, yValue);
             }
 
             Modules.inputManager.Move = newVector;
