@@ -222,8 +222,7 @@ public class GameManager : MonoBehaviour
                         Floors ff = go.GetComponent<Floors>();
                         if (ff != null)
                         { // The camera height also rises depending on the floor created.
-                            float newHeight = ff.height;
-                            containCamera.transform.position = new Vector3(containCamera.transform.position.x, containCamera.transform.position.y + newHeight, containCamera.transform.position.z);
+                            containCamera.transform.position = new Vector3(containCamera.transform.position.x, containCamera.transform.position.y + ff.height, containCamera.transform.position.z);
                         }
                         // Setting materials
                         foreach (Renderer item in go.GetComponent<Floors>().matBuilding)
@@ -260,7 +259,7 @@ public class GameManager : MonoBehaviour
                 }
             }
             countRunCreate++; // Add number for update instantiate floors and other details
-            processCreate.fillAmount = (float)countRunCreate / (float)totalTimeCreate; // Update show loading
+            processCreate.fillAmount = (float)countRunCreate / totalTimeCreate; // Update show loading
         }
     }
 

@@ -15,8 +15,8 @@ public class MoveDown : MonoBehaviour
         if (transform.position.y <= 0f)
         {
             transform.position = new Vector3(transform.position.x, 0f, transform.position.z);
-            MoveDown hero = Modules.myHeroNow.GetComponent<MoveDown>();
-            if (hero != null)
+            MoveDown heroMoveDown = Modules.myHeroNow.GetComponent<MoveDown>();
+            if (heroMoveDown != null)
             {
                 AnimatorManager characterAnimator = Modules.myHeroNow.GetComponent<AnimatorManager>();
                 characterAnimator.SetAnimatorState("Air.Hard Landing");
